@@ -524,10 +524,6 @@ namespace Platform.Products.Storage.Migrations
                         .HasColumnType("uuid")
                         .HasColumnName("facet_id");
 
-                    b.Property<Guid?>("FacetId1")
-                        .HasColumnType("uuid")
-                        .HasColumnName("facet_id1");
-
                     // Inn here is a free nullable column of up to 12 characters, with no link to
                     // facet_inn.
                     b.Property<string>("Inn")
@@ -557,9 +553,6 @@ namespace Platform.Products.Storage.Migrations
 
                     b.HasIndex("FacetId")
                         .HasDatabaseName("ix_plu_facet_id");
-
-                    b.HasIndex("FacetId1")
-                        .HasDatabaseName("ix_plu_facet_id1");
 
                     b.ToTable("plu", (string)null);
                 });
@@ -929,19 +922,11 @@ namespace Platform.Products.Storage.Migrations
                     // A PLU row cannot exist without its facet, because FacetId is required and
                     // deleting the facet deletes its PLU rows.
                     b.HasOne("Platform.Products.Storage.Facets.Facet", "Facet")
-                        .WithMany()
+                        .WithMany("Plu")
                         .HasForeignKey("FacetId")
                         .OnDelete(DeleteBehavior.Cascade)
                         .IsRequired()
                         .HasConstraintName("fk_plu_facet_facet_id");
-
-                    // This second link uses its own nullable column and sets no delete rule, so it
-                    // behaves independently of the required FacetId link above. Removing a facet
-                    // cascades through FacetId, not through this column.
-                    b.HasOne("Platform.Products.Storage.Facets.Facet", null)
-                        .WithMany("Plu")
-                        .HasForeignKey("FacetId1")
-                        .HasConstraintName("fk_plu_facet_facet_id1");
 
                     b.Navigation("Facet");
                 });

@@ -9,6 +9,7 @@ using Platform.Products.Storage.Facets.Cuts;
 using Platform.Products.Storage.Facets.Features;
 using Platform.Products.Storage.Facets.Inns;
 using Platform.Products.Storage.Facets.Kkts;
+using Platform.Products.Storage.Facets.Plus;
 using Platform.Products.Storage.Facets.Tags;
 using Platform.Products.Storage.Facets.TagsExport;
 using Platform.Products.Storage.Facets.Words;
@@ -54,6 +55,7 @@ public class StorageTests : IClassFixture<TestDatabase>
         facet.FacetTags = new List<FacetTag> { new() { Tag = tag, CreatedAt = Now } };
         facet.Inns = new List<FacetInn> { new() { Inn = "7700000000", CreatedAt = Now } };
         facet.Kkts = new List<FacetKkt> { new() { KktRegId = "0000000001", CreatedAt = Now } };
+        facet.Plu = new List<Plu> { new() { Id = Guid.NewGuid(), Value = "4011", CreatedAt = Now } };
         facet.FacetCuts = new List<FacetCut> { new() { Cut = cut, CreatedAt = Now } };
         facet.FacetWords = new List<FacetWord> { new() { Word = word, CreatedAt = Now } };
         facet.AnalyticalMarkup = new FacetAnalyticalMarkup
@@ -86,6 +88,7 @@ public class StorageTests : IClassFixture<TestDatabase>
                 .Include(f => f.FacetTags).ThenInclude(t => t.Tag)
                 .Include(f => f.Inns)
                 .Include(f => f.Kkts)
+                .Include(f => f.Plu)
                 .Include(f => f.FacetCuts).ThenInclude(c => c.Cut)
                 .Include(f => f.FacetWords).ThenInclude(w => w.Word)
                 .Include(f => f.AnalyticalMarkup).ThenInclude(m => m.Brands)
@@ -96,6 +99,8 @@ public class StorageTests : IClassFixture<TestDatabase>
             Assert.Equal("dairy", Assert.Single(read.FacetTags).Tag.Name);
             Assert.Equal("7700000000", Assert.Single(read.Inns).Inn);
             Assert.Equal("0000000001", Assert.Single(read.Kkts).KktRegId);
+            var plu = Assert.Single(read.Plu);
+            Assert.Equal(("4011", facet.Id), (plu.Value, plu.FacetId));
             Assert.Equal(CutStatus.Ready, Assert.Single(read.FacetCuts).Cut.Status);
             Assert.Equal(ulong.MaxValue, Assert.Single(read.FacetWords).Word.FacetsCount);
             Assert.Equal(FacetAnalyticalMarkupStatus.MarkedUpWithoutConflicts, read.AnalyticalMarkup.Status);

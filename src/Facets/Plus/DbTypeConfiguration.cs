@@ -26,9 +26,9 @@ public class DbTypeConfiguration : IEntityTypeConfiguration<Plu>
         builder.HasIndex(o => o.CreatedAt);
 
         // The relation is declared again here alongside Facet.Plu. The foreign key is the same in
-        // both places.
+        // both places, and naming the inverse keeps the two declarations one relationship.
         builder.HasOne(o => o.Facet)
-            .WithMany()
+            .WithMany(o => o.Plu)
             .HasForeignKey(o => o.FacetId);
     }
 }
