@@ -26,7 +26,17 @@ public sealed class TestDatabase : IDisposable
         Execute(_server, $"CREATE DATABASE {_name}");
         ConnectionString = new NpgsqlConnectionStringBuilder(_server) { Database = _name }.ConnectionString;
         if (created)
-            EnsureCreated();
+            Migrate();
+    }
+
+    /// <summary>
+    /// Builds the schema with the migrations, as hosts do.
+    /// </summary>
+    public void Migrate()
+    {
+        using var context = NewContext();
+        context.Database.Migrate();
+        ReloadTypes(context);
     }
 
     /// <summary>
@@ -35,7 +45,7 @@ public sealed class TestDatabase : IDisposable
     public static TestDatabase Empty() => new(created: false);
 
     /// <summary>
-    /// Builds the schema from the model, after the extensions that its columns and indexes need.
+    /// Builds the schema from the model alone, after the extensions that its columns and indexes need.
     /// </summary>
     public void EnsureCreated()
     {
@@ -51,7 +61,7 @@ public sealed class TestDatabase : IDisposable
     /// <summary>
     /// Npgsql 6 caches a database's types per connection string; citext made after that is unknown to it.
     /// </summary>
-    public static void ReloadTypes(ProductDbContext context)
+    private static void ReloadTypes(ProductDbContext context)
     {
         context.Database.OpenConnection();
         ((NpgsqlConnection)context.Database.GetDbConnection()).ReloadTypes();
