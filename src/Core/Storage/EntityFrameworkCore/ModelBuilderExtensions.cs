@@ -68,7 +68,7 @@ public static class ModelBuilderExtensions
             {
                 var previous = i > 0 ? name[i - 1] : '_';
                 var nextIsLower = i + 1 < name.Length && char.IsLower(name[i + 1]);
-                if (previous != '_' && (char.IsLower(previous) || char.IsDigit(previous) || nextIsLower && char.IsUpper(previous)))
+                if (char.IsLower(previous) || char.IsDigit(previous) || nextIsLower && char.IsUpper(previous))
                     result.Append('_');
                 result.Append(char.ToLowerInvariant(c));
             }
