@@ -62,6 +62,8 @@ namespace Platform.Products.Storage.Migrations
                 nullable: false,
                 defaultValue: new Guid("00000000-0000-0000-0000-000000000000"));
 
+            migrationBuilder.Sql("UPDATE plu SET id = gen_random_uuid()");
+
             migrationBuilder.AlterColumn<string>(
                 name: "name",
                 table: "facet",

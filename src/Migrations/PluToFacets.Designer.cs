@@ -15,10 +15,6 @@ namespace Platform.Products.Storage.Migrations
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            migrationBuilder.DropColumn(
-                name: "retailer_plu",
-                table: "facet");
-
             migrationBuilder.CreateTable(
                 name: "plu",
                 columns: table => new
@@ -56,19 +52,28 @@ namespace Platform.Products.Storage.Migrations
                 name: "ix_plu_facet_id1",
                 table: "plu",
                 column: "facet_id1");
+
+            migrationBuilder.Sql(@"INSERT INTO plu (facet_id, plu, retailer_id, created_at)
+                SELECT DISTINCT f.id, p.plu, f.retailer_id, f.created_at FROM facet f, unnest(f.retailer_plu) AS p(plu)");
+
+            migrationBuilder.DropColumn(
+                name: "retailer_plu",
+                table: "facet");
         }
 
         protected override void Down(MigrationBuilder migrationBuilder)
         {
-            migrationBuilder.DropTable(
-                name: "plu");
-
             migrationBuilder.AddColumn<string[]>(
                 name: "retailer_plu",
                 table: "facet",
                 type: "text[]",
                 maxLength: 32,
                 nullable: true);
+
+            migrationBuilder.Sql("UPDATE facet f SET retailer_plu = (SELECT array_agg(p.plu) FROM plu p WHERE p.facet_id = f.id)");
+
+            migrationBuilder.DropTable(
+                name: "plu");
         }
 
         protected override void BuildTargetModel(ModelBuilder modelBuilder)

@@ -3,6 +3,7 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Npgsql;
 using Platform.Products.Storage.Facets;
+using Platform.Products.Storage.Facets.Plus;
 using Xunit;
 
 namespace Platform.Products.Storage.Tests;
@@ -56,6 +57,29 @@ public class MigrationTests
             migrator.Migrate();
             Assert.Empty(context.Database.GetPendingMigrations());
         }
+    }
+
+    [Fact]
+    public void RetailerPlusMoveToThePluTableAndBack()
+    {
+        using var database = TestDatabase.Empty();
+        using var context = database.NewContext();
+        var migrator = context.GetService<IMigrator>();
+        migrator.Migrate("20201103090000_InitialSchema");
+        var facetId = Guid.NewGuid();
+        var retailerId = Guid.NewGuid();
+        context.Database.ExecuteSqlInterpolated($@"INSERT INTO facet (id, name, retailer_id, retailer_plu, created_at, updated_at)
+            VALUES ({facetId}, {"Apples"}, {retailerId}, {new[] { "4131", "4132" }}, {DateTime.UtcNow}, {DateTime.UtcNow})");
+
+        migrator.Migrate();
+        var plus = context.Set<Plu>().Where(p => p.FacetId == facetId).OrderBy(p => p.Value).ToList();
+        Assert.Equal(new[] { "4131", "4132" }, plus.Select(p => p.Value));
+        Assert.All(plus, p => Assert.Equal(retailerId, p.RetailerId));
+
+        migrator.Migrate("20201103090000_InitialSchema");
+        using var command = new NpgsqlCommand("SELECT retailer_plu FROM facet", (NpgsqlConnection)context.Database.GetDbConnection());
+        context.Database.OpenConnection();
+        Assert.Equal(new[] { "4131", "4132" }, ((string[])command.ExecuteScalar()).OrderBy(p => p));
     }
 
     private static string[] Schema(TestDatabase database)
