@@ -697,11 +697,12 @@ namespace Platform.Products.Storage.Migrations
                     b.HasIndex("UpdatedAt")
                         .HasDatabaseName("ix_tag_updated_at");
 
-                    // Uniqueness covers the name together with deleted_at, so a soft-deleted tag
-                    // and a new tag may share a name when their deleted_at values differ.
-                    b.HasIndex("Name", "DeletedAt")
+                    // Uniqueness covers live tags only (deleted_at is null), so a soft-deleted tag
+                    // and a new tag may share a name.
+                    b.HasIndex("Name")
                         .IsUnique()
-                        .HasDatabaseName("ix_tag_name_deleted_at");
+                        .HasDatabaseName("ix_tag_name")
+                        .HasFilter("deleted_at IS NULL");
 
                     b.ToTable("tag", (string)null);
                 });

@@ -19,11 +19,13 @@ public class DbTypeConfiguration : IEntityTypeConfiguration<Tag>
             .HasColumnType("citext")
             .IsRequired();
 
-        // DeletedAt is part of the key, so a name can be reused after the tag carrying it is
+        // The index is partial and leaves DeletedAt out of the key, as PostgreSQL counts nulls as
+        // distinct: live names are unique, and a name can be reused after the tag carrying it is
         // soft-deleted.
         builder
-            .HasIndex(o => new {o.Name, o.DeletedAt})
-            .IsUnique();
+            .HasIndex(o => o.Name)
+            .IsUnique()
+            .HasFilter("deleted_at IS NULL");
 
         builder.HasIndex(x => x.UpdatedAt);
     }

@@ -130,4 +130,23 @@ public class StorageTests : IClassFixture<TestDatabase>
         context.Brands.Add(new Brand { Id = Guid.NewGuid(), Name = "ACME", CreatedAt = Now, UpdatedAt = Now });
         Assert.Throws<DbUpdateException>(() => context.SaveChanges());
     }
+
+    [Fact]
+    public void LiveTagNamesDifferingOnlyByCaseAreRefusedButDeletedNamesAreReused()
+    {
+        using (var context = _database.NewContext())
+        {
+            context.Tags.Add(new Tag { Id = Guid.NewGuid(), Name = "Red", CreatedAt = Now, UpdatedAt = Now });
+            context.Tags.Add(new Tag { Id = Guid.NewGuid(), Name = "Old", CreatedAt = Now, UpdatedAt = Now, DeletedAt = Now });
+            context.SaveChanges();
+        }
+
+        using (var context = _database.NewContext())
+        {
+            context.Tags.Add(new Tag { Id = Guid.NewGuid(), Name = "old", CreatedAt = Now, UpdatedAt = Now });
+            context.SaveChanges();
+            context.Tags.Add(new Tag { Id = Guid.NewGuid(), Name = "red", CreatedAt = Now, UpdatedAt = Now });
+            Assert.Throws<DbUpdateException>(() => context.SaveChanges());
+        }
+    }
 }
