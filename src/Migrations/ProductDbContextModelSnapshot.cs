@@ -15,7 +15,7 @@ namespace Platform.Products.Storage.Migrations
     /// the model with it, so it must match what the migrations have built.
     /// </summary>
     [DbContext(typeof(ProductDbContext))]
-    internal class FacetsDbContextModelSnapshot : ModelSnapshot
+    internal class ProductDbContextModelSnapshot : ModelSnapshot
     {
         /// <summary>
         /// Entities are declared first and their links afterwards, so every linked type is already
